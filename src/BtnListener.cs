@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BtnListener : MonoBehaviour
+{
+    // The menu that StartGame hides
+    public GameObject StartMenu;
+}

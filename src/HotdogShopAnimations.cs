@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HotdogShopAnimations : MonoBehaviour
+{
+    public void PlayDeadAnimation()
+    {
+        animation.CrossFade("death");
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AudioSource))]
+public class ShortSounds : MonoBehaviour
+{
+    public void PlaySound()
+    {
+        audio.Play();
+    }
+}
