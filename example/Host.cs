@@ -109,6 +109,10 @@ public static class Host
         foreach (GameObject shown in Engine.objects.Where(o => o.activeInHierarchy && (name == null || o.name == name)))
         {
             List<string> parts = new List<string> { shown.name, shown.transform.position.ToString() };
+            if (shown.transform.localScale.x != 1)
+            {
+                parts.Add("scale " + shown.transform.localScale.x);
+            }
             parts.AddRange(shown.components.Select(Describe).Where(part => part != null));
             Console.WriteLine(string.Join("  ", parts));
         }

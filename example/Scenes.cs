@@ -85,7 +85,9 @@ public static class Scenes
 
         GameObject coin = Engine.Prefab(new GameObject("Coin"));
         coin.tag = "Coins";
-        Make("BurgerSpawn", At(0, 0, 20), null, typeof(BurgerSpawn)).GetComponent<BurgerSpawn>().target = coin;
+        BurgerSpawn coins = Make("BurgerSpawn", At(0, 0, 20), null, typeof(BurgerSpawn)).GetComponent<BurgerSpawn>();
+        coins.target = coin;
+        coins.sections = 5;
         Make("FadeText", At(0, 2, 0), null, typeof(FadeText)).GetComponent<FadeText>().target = new[] { FadeTextPrefab("Cool!"), FadeTextPrefab("Great!") };
         Make("MyHUDText", At(0, 2, 0), null, typeof(MyHUDText)).GetComponent<MyHUDText>().text = "Run!";
 

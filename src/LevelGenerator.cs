@@ -46,16 +46,15 @@ public class LevelGenerator : MonoBehaviour {
 	public void  SpawnPrefabs()
 	{
 		int distance = Player.GetComponent<PlayerMoving>().distanceTravel; 
-		// With the defaults, distance below 500 uses the first set, 500 to 1000 the second, and
-		// from 1000 on the third. At exactly 1000 both the second and third checks pass, so two
-		// batches are built.
+		// With the defaults, distance below 500 uses the first set, 500 below 1000 the second, and
+		// from 1000 on the third.
 		if(distance < SecondDistanceSpawn)
 		{
 
            MakeRoad(firstScenePrefabs);  
 		   
 		}
-		if(distance >= SecondDistanceSpawn && distance <=  ThirdDistanceSpawn)
+		if(distance >= SecondDistanceSpawn && distance <  ThirdDistanceSpawn)
 		{
 
 			MakeRoad(secondScenePrefabs); 
