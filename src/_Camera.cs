@@ -25,7 +25,8 @@ public class _Camera : MonoBehaviour
         Transform view = Varibles.RotateCamera ? sideView : runView;
         Vector3 from = transform.position;
         transform.rotation = view.rotation;
-        for (float t = 0; t < 1; t += Time.deltaTime / moveTime)
+        // The side view holds until StartGame ends the pause
+        for (float t = 0; t < 1 || (view == sideView && Varibles.RotateCamera); t += Time.deltaTime / moveTime)
         {
             transform.position = Vector3.Lerp(from, view.position, t);
             yield return null;
