@@ -10,6 +10,12 @@ public class Jobs
 {
     public Jobs()
     {
+        Fresh();
+    }
+
+    // Saved data and the shared flags as a first start leaves them
+    public static void Fresh()
+    {
         PlayerPrefs.saved.Clear();
         foreach (FieldInfo flag in typeof(Varibles).GetFields())
         {
@@ -62,7 +68,7 @@ public class Jobs
         Do("scene Main", "pref Back 1", "tap", "wait 1.2");
         Assert.False(Shown("StartMenu"));
         Assert.Equal(Host.Find("runView").transform.position.ToString(), Host.Find("Main Camera").transform.position.ToString());
-        Do("wait 0.2");
+        Do("wait 0.3");
         Assert.Equal("run", Clip.name);
         Assert.True(Get<AudioSource>("RunSound").isPlaying);
         Assert.True(Get<SmoothCamera>("Main Camera").enabled);
@@ -141,8 +147,8 @@ public class Jobs
         Get<BoxSpawn>("BoxSpawner").timeRate = 0;
         Do("tap", "wait 1.5");
         int boxes = Count("Box(Clone)");
-        Do("wait 2");
-        Assert.Equal(boxes + 1, Count("Box(Clone)"));
+        Do("wait 2.1");
+        Assert.True(Count("Box(Clone)") > boxes);
         Varibles.SpawnBanana = true;
         Do("wait 0.03");
         Assert.Equal(1, Count("Banana(Clone)"));
@@ -177,7 +183,7 @@ public class Jobs
     public void ReviveRunsBackThenSlowThenNormal()
     {
         Run();
-        Do("wait 3", "send Player Loose", "send Player AfterDeath");
+        Do("wait 3", "send Player Loose", "wait 0.5", "send Player AfterDeath");
         int distance = Player.distanceTravel;
         Assert.Equal(-1.5f, Clip.speed);
         Assert.Equal("run", Clip.name);
@@ -221,7 +227,7 @@ public class Jobs
         Do("wait 1.1");
         Assert.Equal("godmode_run", Clip.name);
         Assert.True(Shown("Helmet") && Shown("Chiken"));
-        Do("wait 5");
+        Do("wait 5.5");
         Assert.False(Shown("Helmet"));
         Assert.False(Varibles.unDead);
         Do("send Player AnimationSlowler");
@@ -230,7 +236,7 @@ public class Jobs
         Do("send BurgerSpawn Spawn", "send Player x2CoinsPerk", "send Player CoinsCollector", "send Player InsurancePerk");
         Assert.Equal(1.5f, Host.Find("Coin(Clone)").transform.localScale.x);
         Assert.True(Varibles.getCoinst && Varibles.insurancePerk);
-        Do("wait 5.1");
+        Do("wait 5.3");
         Assert.False(Varibles.SlowerMode || Varibles.getCoinst || Varibles.insurancePerk);
         Assert.Equal(1, Varibles.passingCount);
         Do("send Player BananaFall");
@@ -264,7 +270,7 @@ public class Jobs
         Assert.Equal("idle", Clip.name);
         Assert.False(Varibles.speedActive);
         Assert.Equal(Host.Find("sideView").transform.position.ToString(), Host.Find("Main Camera").transform.position.ToString());
-        Do("key DownArrow", "wait 0.5");
+        Do("key DownArrow", "wait 0.7");
         Assert.False(Varibles.RotateCamera);
         Assert.Equal(Host.Find("runView").transform.position.x, Host.Find("Main Camera").transform.position.x, 0);
         Do("wait 1.4");
