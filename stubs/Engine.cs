@@ -86,14 +86,10 @@ namespace UnityEngine
             if (m != null) m.Invoke(b, null);
         }
 
+        // The game destroys whole objects only, with their children.
         static void Drop(Object o)
         {
-            GameObject go = o as GameObject;
-            if ((object)go == null)
-            {
-                o.destroyed = true;
-                return;
-            }
+            GameObject go = (GameObject)o;
             go.destroyed = true;
             objects.Remove(go);
             foreach (Transform child in go.transform.children) Drop(child.gameObject);

@@ -25,7 +25,6 @@ public class HUDText : MonoBehaviour
     public class Entry
     {
         public string text;
-        public Color color;
         public float until;
     }
 
@@ -33,7 +32,7 @@ public class HUDText : MonoBehaviour
 
     public void Add(object text, Color color, float stayDuration)
     {
-        shown.Add(new Entry { text = text.ToString(), color = color, until = Time.time + stayDuration });
+        shown.Add(new Entry { text = text.ToString(), until = Time.time + stayDuration });
     }
 
     // A text goes once its stay has passed.
