@@ -51,7 +51,7 @@ public class DailyBonus : MonoBehaviour
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))
             {
-                if (hit.transform == GetBonusBtn)
+                if (hit.transform == GetBonusBtn && !_active)
                 {
                     _active = true;
                     // Goes straight into Player Score, the same lifetime coin total that

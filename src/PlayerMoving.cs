@@ -98,6 +98,9 @@ public class PlayerMoving : MonoBehaviour
 
     private int count;
     private int DistCount;
+    // What SaveScore and SaveDistance have already added for this run
+    private int savedCoins;
+    private int savedDistance;
     private int jumpCount;
     /// <summary>
     /// Static, so it survives scene reloads; Start sets it back to zero for every run.
@@ -236,7 +239,7 @@ public class PlayerMoving : MonoBehaviour
             // progress.
             if (!Varibles.unDead && !Varibles.isHeJump)
             {
-                if (Input.GetKey(KeyCode.LeftArrow))
+                if (Input.GetKeyDown(KeyCode.LeftArrow))
                 {
                     StartCoroutine(this.Stop());
                 }
@@ -251,7 +254,7 @@ public class PlayerMoving : MonoBehaviour
         //Tap control
         if (Varibles.speedActive == false && isActive == false && Varibles.RotateCamera == false && PlayerPrefs.GetInt("RateUs") < 10)
         {
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButtonDown(0))
             {
                 StartCoroutine(StartGame());
             }
@@ -405,7 +408,7 @@ public class PlayerMoving : MonoBehaviour
                             nextClick = Time.time + clickRate;
                             jump();
                         }
-                        else
+                        else if (delta.y < 0)
                         {
                             down();
                         }
@@ -513,11 +516,6 @@ public class PlayerMoving : MonoBehaviour
         if(PlayerPrefs.GetInt("Distance treveled") <= distanceTravel){ 
         PlayerPrefs.SetInt("Distance treveled", distanceTravel);
         
-        }
-
-        if (PlayerPrefs.GetInt("All Distance treveled") <= distanceTravel)
-        {
-            PlayerPrefs.SetInt("All Distance treveled", distanceTravel);
         }
      
         }
@@ -679,15 +677,17 @@ public class PlayerMoving : MonoBehaviour
 
     public void SaveScore()
     {
-        int score = PlayerPrefs.GetInt("Player Score") + coinsCount;
+        int score = PlayerPrefs.GetInt("Player Score") + coinsCount - savedCoins;
         PlayerPrefs.SetInt("Player Score", score);
+        savedCoins = coinsCount;
 
     }
 
     public void SaveDistance()
     {
-        int dist = PlayerPrefs.GetInt("All Distance treveled") + distanceTravel;
+        int dist = PlayerPrefs.GetInt("All Distance treveled") + distanceTravel - savedDistance;
         PlayerPrefs.SetInt("All Distance treveled", dist);
+        savedDistance = distanceTravel;
 
     }
 
@@ -705,6 +705,7 @@ public class PlayerMoving : MonoBehaviour
         Varibles.SDTime = false;
         Varibles.HSTime = false;
         this.Helmet.SetActive(false);
+        this.Chiken.SetActive(false);
         this.AfterDeathLeft.SetActive(false);
         Varibles.CGTime = false;
         Varibles.X2PerkTime = false;

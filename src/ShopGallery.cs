@@ -54,9 +54,9 @@ public  class ShopGallery : MonoBehaviour
               TimeT = 0;
           }
 		  Swype();
-          // The offset runs from the world point under the screen's bottom-left corner to the
-          // target. Damping toward it brings that corner onto the target.
-          Vector3 delta = (target[next].position - camera.ScreenToWorldPoint(new Vector3(0, 0, transform.rotation.z)));
+          // The offset runs from the world point under the screen's bottom-left corner, at the
+          // target's depth, to the target. Damping toward it brings that corner onto the target.
+          Vector3 delta = (target[next].position - camera.ScreenToWorldPoint(new Vector3(0, 0, camera.WorldToScreenPoint(target[next].position).z)));
           Vector3 destination = transform.position + delta;
           transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);
 		// Arrows hide at the ends; with a single target both are hidden.

@@ -376,6 +376,11 @@ namespace UnityEngine
         public static bool GetButton(string name) { return name == "Jump" && keys.Contains(KeyCode.Space); }
 
         public static bool GetMouseButton(int button) { return mouse; }
+
+        // Engine.Step clears the input after each frame, so what is held in a frame went down in it
+        public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
+
+        public static bool GetMouseButtonDown(int button) { return mouse; }
     }
 
     public struct Ray

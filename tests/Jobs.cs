@@ -169,7 +169,7 @@ public class Jobs
         Assert.True(Get<AudioSource>("HitSound").isPlaying);
         Assert.True(Get<AudioSource>("RunSound").mute);
         Assert.Equal(14, Pref("Player Score"));
-        Assert.Equal(2 * distance, Pref("All Distance treveled"));
+        Assert.Equal(distance, Pref("All Distance treveled"));
         Assert.False(Varibles.speedActive);
         Do("wait 0.1");
         Assert.True(Shown("looseScreen"));
@@ -183,6 +183,7 @@ public class Jobs
     public void ReviveRunsBackThenSlowThenNormal()
     {
         Run();
+        PlayerMoving.coinsCount = 4;
         Do("wait 3", "send Player Loose", "wait 0.5", "send Player AfterDeath");
         int distance = Player.distanceTravel;
         Assert.Equal(-1.5f, Clip.speed);
@@ -202,6 +203,10 @@ public class Jobs
         Do("wait 3");
         Assert.False(Varibles.SlowerMode);
         Assert.Equal(1f, Clip.speed);
+        // A second loss in the same run adds only what came after the first
+        Do("send Player Loose");
+        Assert.Equal(4, Pref("Player Score"));
+        Assert.Equal(Player.distanceTravel, Pref("All Distance treveled"));
     }
 
     [Fact]
@@ -296,6 +301,7 @@ public class Jobs
         Assert.False(Shown("LeftArrow"));
         Do("key RightArrow", "wait 1");
         Assert.Equal(14, Host.Find("Main Camera").transform.position.x, 1);
+        Assert.Equal(-10, Host.Find("Main Camera").transform.position.z, 1);
         Assert.True(Shown("LeftArrow") && Shown("RightArrow"));
         Do("swipe left", "wait 0.2", "key RightArrow", "wait 0.2");
         Assert.Equal(3, Get<ShopGallery>("Main Camera").next);
@@ -352,6 +358,8 @@ public class Jobs
         Assert.Equal(500, Pref("Player Score"));
         Do("wait 1");
         Assert.Equal("470", Get<TextMesh>("bonusCounter").text);
+        Do("tap GetBonusBtn");
+        Assert.Equal(500, Pref("Player Score"));
         Do("wait 16");
         Assert.True(Shown("GUIObjects") && Shown("Buttons"));
         Assert.False(Shown("DailyBonusObject"));
