@@ -174,7 +174,7 @@ public class PlayerMoving : MonoBehaviour
 
     void Update()
     {
-        MissionsList mis = (MissionsList)gameObject.GetComponent(typeof(MissionsList));
+        MissionsList mis = GetComponent<MissionsList>();
         //Left animation
 
         if (Varibles.speedActive)
@@ -386,7 +386,7 @@ public class PlayerMoving : MonoBehaviour
                 {
                     SwipeID = -1;
                     // The larger axis wins. Equal x and y count as vertical.
-                    if ((Mathf.Abs(delta.x) > Mathf.Abs(delta.y)))
+                    if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
                     {
                         // horzithal
                         if (!Varibles.unDead && !Varibles.isHeJump){
@@ -403,7 +403,7 @@ public class PlayerMoving : MonoBehaviour
                     else
                     {
                         // vertical
-                        if ((delta.y > 0 && Time.time > nextClick))
+                        if (delta.y > 0 && Time.time > nextClick)
                         {
                             nextClick = Time.time + clickRate;
                             jump();
@@ -459,7 +459,7 @@ public class PlayerMoving : MonoBehaviour
                 if (touch.phase == TouchPhase.Moved && delta.magnitude > minMovement)
                 {
                     SwipeID = -1;
-                    if ((Mathf.Abs(delta.x) > Mathf.Abs(delta.y)))
+                    if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
                     {
                         // horzithal
                         if (!Varibles.unDead && !Varibles.isHeJump)
@@ -477,7 +477,7 @@ public class PlayerMoving : MonoBehaviour
                     else
                     {
                         // vertical
-                        if ((delta.y > 0))
+                        if (delta.y > 0)
                         {
                             StartCoroutine(StartGame());
                         }
@@ -793,8 +793,7 @@ public class PlayerMoving : MonoBehaviour
 
     public void deathAnimation()
     {
-        PlayerMoving movin = (PlayerMoving)gameObject.GetComponent(typeof(PlayerMoving));
-        movin.pauseBtn = false;
+        pauseBtn = false;
         mPlayerDead = true;
         animation.CrossFade("death");
     }
@@ -840,7 +839,7 @@ public class PlayerMoving : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
         StartAnimation();
 
-        ((SmoothCamera)MainCamera.GetComponent(typeof(SmoothCamera))).enabled = true;
+        MainCamera.GetComponent<SmoothCamera>().enabled = true;
     }
 
 
@@ -909,10 +908,9 @@ public class PlayerMoving : MonoBehaviour
         RunSound sounds = this.RunSound.GetComponent<RunSound>();
         sounds.RunSoundOff();
         this.animation.CrossFade("godmode_run");
-        PlayerMoving player = (PlayerMoving)gameObject.GetComponent(typeof(PlayerMoving));
         Varibles.HighSpeedOn();
 
-        player.distanceRate = 0.05f;
+        distanceRate = 0.05f;
 
         yield return new WaitForSeconds(PlayerPrefs.GetInt("High speed time off"));
 
@@ -920,7 +918,7 @@ public class PlayerMoving : MonoBehaviour
 
         Varibles.SlowerMode = true;
         this.animation.CrossFade("stop");
-        player.distanceRate = 0.1f;
+        distanceRate = 0.1f;
         Varibles.HighSpeedOff();
         yield return new WaitForSeconds(1.0f);
         this.animation.CrossFade("run");
@@ -938,24 +936,22 @@ public class PlayerMoving : MonoBehaviour
     public IEnumerator AnimationSlowler()
     {
 
-        PlayerMoving player = (PlayerMoving)gameObject.GetComponent(typeof(PlayerMoving));
         RunSound sounds = this.RunSound.GetComponent<RunSound>();
         sounds.RunSoundOff();
 
         this.animationSpeed(SlowDownAnimationSpeed);
         this.CurrentAnimationSpeed = SlowDownAnimationSpeed;
-        player.distanceRate = 0.5f;
+        distanceRate = 0.5f;
         Varibles.SlowModeOn();
 
         yield return new WaitForSeconds(PlayerPrefs.GetInt("Slow down time on"));
         Varibles.SlowModeOff();
         this.animationSpeed(NormalAnimationSpeed);
         this.CurrentAnimationSpeed = NormalAnimationSpeed;
-        player.distanceRate = 0.1f;
+        distanceRate = 0.1f;
         Varibles.slowPerck = false;
 
-        GameObject[] platforms;
-        platforms = GameObject.FindGameObjectsWithTag("Platform");
+        GameObject[] platforms = GameObject.FindGameObjectsWithTag("Platform");
         foreach (GameObject platform in platforms)
         {
             PlatformMoving mov = platform.GetComponent<PlatformMoving>();
@@ -983,8 +979,7 @@ public class PlayerMoving : MonoBehaviour
     /// </summary>
     public IEnumerator x2CoinsPerk()
     {
-        GameObject[] coinsBig;
-        coinsBig = GameObject.FindGameObjectsWithTag("Coins");
+        GameObject[] coinsBig = GameObject.FindGameObjectsWithTag("Coins");
         foreach (GameObject coins in coinsBig)
         {
             coins.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -1009,13 +1004,12 @@ public class PlayerMoving : MonoBehaviour
     /// </summary>
     public void AfterDeath()
     {
-        PlayerMoving movin = (PlayerMoving)gameObject.GetComponent(typeof(PlayerMoving));
         animationSpeed(-1.5f);
         CurrentAnimationSpeed = -1.5f;
         animation.CrossFade("run");
-        movin.pause = false;
-        movin.pauseBtn = true;
-        movin.isActive = false;
+        pause = false;
+        pauseBtn = true;
+        isActive = false;
         mPlayerDead = false;
         Varibles._True();
         Varibles.backToPrevios = true;
