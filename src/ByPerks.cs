@@ -1,6 +1,5 @@
 using UnityEngine; 
 using System.Collections;
-using System;
 
 /// <summary>
 /// A shop item bought by tapping it. It works only once perkPlatformName's key is 1; the item is
@@ -13,7 +12,7 @@ public class ByPerks : MonoBehaviour {
 	 public string perkName = "Slow_Down";
 	 public string perkWasBought = "SD_Was_Bought";
 	 string perksCount = "AD_Perks_Count";
-	 public String perkPlatformName = "SD"; 
+	 public string perkPlatformName = "SD"; 
 
      public bool MultiBuying = false;
 
@@ -91,12 +90,8 @@ public class ByPerks : MonoBehaviour {
 	   /// </summary>
 	   public void buyPerk(int cost)
 	    {
-	        int Amont = 0; 
-		    int result = 0; 
-
-		    Amont = PlayerPrefs.GetInt("Player Score");
-		    result = Amont - cost;
-		    PlayerPrefs.SetInt("Player Score", result);
+		    int score = PlayerPrefs.GetInt("Player Score") - cost;
+		    PlayerPrefs.SetInt("Player Score", score);
 	    }
 
 	 

@@ -1,5 +1,4 @@
 using UnityEngine; 
-using System;
 
 /// <summary>
 /// Each tap levels up a perk: it costs 300 score, adds 0.1 to the bar and adds 5 to the perk's
@@ -10,7 +9,7 @@ public class UpPerkLevel : MonoBehaviour {
 	public string perkName = "Slow_Down";
 	public string perkProgresBar = "SlowDown_Progresbar";
 	public string perkLevel = "SlowDonw_Level";
-	public String perkPlatformName = "SD"; 
+	public string perkPlatformName = "SD"; 
 	float nextClick; 
 	public float clickRate = 0.3f; 
 	public const int TIME_SPEED = 5; 
@@ -59,11 +58,8 @@ public class UpPerkLevel : MonoBehaviour {
 	
 	void upLevel(int cost)
 	{
-	    int Amont = 0; 
-	    int result = 0; 
-	    Amont = PlayerPrefs.GetInt("Player Score");
-	    result = Amont - cost;
-	    PlayerPrefs.SetInt("Player Score", result);
+	    int score = PlayerPrefs.GetInt("Player Score") - cost;
+	    PlayerPrefs.SetInt("Player Score", score);
 
     }
 
