@@ -144,34 +144,34 @@ public class PlatformMoving : MonoBehaviour {
 	   //function wich start back to previos dell  after  boy geted bonus
 	  IEnumerator BackToPrevios()
 	  {
-		PlayerMoving scrpt = Player.GetComponent<PlayerMoving>();
+		PlayerMoving script = Player.GetComponent<PlayerMoving>();
 		// Update starts this every frame until backToPrevios is cleared 0.5 s later. The piece is
 		// pushed back on each of those frames, and several copies of the sequence run a frame
 		// apart.
 		transform.Translate(0,0, (NormalSpeed + 2) * Time.deltaTime);
 		  Varibles.throughBarier = true;
-		  scrpt.CameraDown();
+		  script.CameraDown();
 		yield return new  WaitForSeconds(0.5f);
 		  
 		// The road stops; 3.5 s later it resumes in slow mode; 1 s later the run animation plays
 		// slowed; after 3 s more, normal speed returns.
 		Varibles.backToPrevios = false; 
 		Varibles.speedActive = false;
-	    scrpt.animationSpeed(scrpt.NormalAnimationSpeed);
-		scrpt.CurrentAnimationSpeed = 1f;
-		scrpt.animation.CrossFade("bind_up");
+	    script.animationSpeed(script.NormalAnimationSpeed);
+		script.CurrentAnimationSpeed = 1f;
+		script.animation.CrossFade("bind_up");
 		yield return new  WaitForSeconds(3.5f);
 		Varibles.SlowerMode = true;
 		Varibles.speedActive = true;
 	    RunSound Sounds = RunSound.GetComponent<RunSound>();
         Sounds.RunSoundOn(); 
 		yield return new  WaitForSeconds(1f);
-		scrpt.animation.CrossFade("run");
-		scrpt.animationSpeed(scrpt.SlowDownAnimationSpeed);
-		scrpt.CurrentAnimationSpeed = scrpt.SlowDownAnimationSpeed;
+		script.animation.CrossFade("run");
+		script.animationSpeed(script.SlowDownAnimationSpeed);
+		script.CurrentAnimationSpeed = script.SlowDownAnimationSpeed;
 		yield return new  WaitForSeconds(3f);
-		scrpt.animationSpeed(scrpt.NormalAnimationSpeed);
-	    scrpt.CurrentAnimationSpeed = scrpt.NormalAnimationSpeed;
+		script.animationSpeed(script.NormalAnimationSpeed);
+	    script.CurrentAnimationSpeed = script.NormalAnimationSpeed;
 		Varibles.SlowerMode = false;
 		
 		Varibles.throughBarier = false;
@@ -179,9 +179,9 @@ public class PlatformMoving : MonoBehaviour {
 
 	  IEnumerator StudyBackToPrevios()
 	  {
-		PlayerMoving scrpt = Player.GetComponent<PlayerMoving>();
+		PlayerMoving script = Player.GetComponent<PlayerMoving>();
 		transform.Translate(0,0, (NormalSpeed + 2) * Time.deltaTime);
-		  scrpt.CameraDown();
+		  script.CameraDown();
 		// Waits 1 s if the Forward step is done, else 0.7 s.
 		if(PlayerPrefs.GetInt("Forward") == 1)
 		  { yield return new  WaitForSeconds(1f);}
@@ -192,11 +192,11 @@ public class PlatformMoving : MonoBehaviour {
 		Varibles.backToPrevios = false; 
 		Varibles.speedActive = false;
 
-	    scrpt.animationSpeed(scrpt.NormalAnimationSpeed);
-		scrpt.CurrentAnimationSpeed = 1f;
-		scrpt.animation.CrossFade("Bind2");
+	    script.animationSpeed(script.NormalAnimationSpeed);
+		script.CurrentAnimationSpeed = 1f;
+		script.animation.CrossFade("Bind2");
 		yield return new  WaitForSeconds(3.5f);
-		scrpt.TryAgainText.SetActive(false);
+		script.TryAgainText.SetActive(false);
 	    RunSound Sounds = RunSound.GetComponent<RunSound>();
         Sounds.RunSoundOn(); 
 		Varibles.speedActive = true;

@@ -9,7 +9,7 @@ public  class ShopGallery : MonoBehaviour
     [HideInInspector] public int next;
     private Vector3 velocity = Vector3.zero;
     public float dampTime = 0.15f;
-    private float TimeT;
+    private float stepTimer;
 	Vector2 StartPos; 
 	int SwipeID = -1;
     float minMovement;
@@ -29,20 +29,20 @@ public  class ShopGallery : MonoBehaviour
 		    score.text = "";
 		 }
 		 INCount.text = "Count: " + PlayerPrefs.GetInt(perksCount); 
-		 // Held arrow keys step at most every 0.2 s. TimeT resets only when a key moves the index.
-		 TimeT += Time.deltaTime;
+		 // Held arrow keys step at most every 0.2 s. stepTimer resets only when a key moves the index.
+		 stepTimer += Time.deltaTime;
 
-          if (Input.GetKey(KeyCode.LeftArrow) && TimeT > 0.2f)
+          if (Input.GetKey(KeyCode.LeftArrow) && stepTimer > 0.2f)
           {
               next--;
               if (next <= 0)
               {
                   next = 0;
               }
-              TimeT = 0;
+              stepTimer = 0;
           }
 
-          if (Input.GetKey(KeyCode.RightArrow) && TimeT > 0.2f)
+          if (Input.GetKey(KeyCode.RightArrow) && stepTimer > 0.2f)
           {
               next++;
               
@@ -51,7 +51,7 @@ public  class ShopGallery : MonoBehaviour
                   next = target.Length - 1;
               }
 
-              TimeT = 0;
+              stepTimer = 0;
           }
 		  Swype();
           // The offset runs from the world point under the screen's bottom-left corner, at the
